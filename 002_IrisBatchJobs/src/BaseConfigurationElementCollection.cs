@@ -1,0 +1,104 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Iris.BatchJobs
+{
+	/// <summary>
+	/// Typed list over a configuration collection; elements are keyed by their ElementKey.
+	/// </summary>
+	[SuppressMessage("ReSharper", "ArrangeThisQualifier")]
+	public abstract class BaseConfigurationElementCollection<TConfigurationElementType> : ConfigurationElementCollection, System.Collections.Generic.IList<TConfigurationElementType>
+		where TConfigurationElementType : ConfigurationElement, IConfigurationElementCollectionElement, new()
+	{
+		public TConfigurationElementType this[string elementKey] => (TConfigurationElementType) this.BaseGet(elementKey);
+
+		IEnumerator<TConfigurationElementType> IEnumerable<TConfigurationElementType>.GetEnumerator()
+		{
+			var enumerator = this.GetEnumerator();
+			try
+			{
+				while (enumerator.MoveNext())
+				{
+					var current = (TConfigurationElementType) enumerator.Current;
+					yield return current;
+				}
+			}
+			finally
+			{
+				(enumerator as IDisposable)?.Dispose();
+			}
+		}
+
+		protected override ConfigurationElement CreateNewElement()
+		{
+			return (ConfigurationElement) new TConfigurationElementType();
+		}
+
+		protected override object GetElementKey(ConfigurationElement element)
+		{
+			return ((TConfigurationElementType) element).ElementKey;
+		}
+
+		public void Add(TConfigurationElementType configurationElement)
+		{
+			// Throws when an element with the same key is already present.
+			this.BaseAdd(configurationElement, true);
+		}
+
+		public void Clear()
+		{
+			this.BaseClear();
+		}
+
+		public bool Contains(TConfigurationElementType configurationElement)
+		{
+			return this.IndexOf(configurationElement) >= 0;
+		}
+
+		public void CopyTo(TConfigurationElementType[] array, int arrayIndex)
+		{
+			// Array covariance lets the typed array go to the base copy.
+			ConfigurationElement[] baseArray = array;
+			base.CopyTo(baseArray, arrayIndex);
+		}
+
+		public bool Remove(TConfigurationElementType configurationElement)
+		{
+			this.BaseRemove(this.GetElementKey(configurationElement));
+			// Returns true whether or not an element with that key existed.
+			return true;
+		}
+
+		bool ICollection<TConfigurationElementType>.IsReadOnly => this.IsReadOnly();
+
+	    public int IndexOf(TConfigurationElementType configurationElement)
+		{
+			return this.BaseIndexOf(configurationElement);
+		}
+
+		public void Insert(int index, TConfigurationElementType configurationElement)
+		{
+			this.BaseAdd(index, configurationElement);
+		}
+
+		public void RemoveAt(int index)
+		{
+			this.BaseRemoveAt(index);
+		}
+
+		public TConfigurationElementType this[int index]
+		{
+			get { return (TConfigurationElementType) this.BaseGet(index); }
+			set
+			{
+				// Replaces any element already at the index, so the count stays the same.
+				if (this.BaseGet(index) != null)
+					this.BaseRemoveAt(index);
+				this.BaseAdd(index, value);
+			}
+		}
+	}
+}
