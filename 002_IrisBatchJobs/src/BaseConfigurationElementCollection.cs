@@ -10,7 +10,7 @@ namespace Iris.BatchJobs
 	/// Typed list over a configuration collection; elements are keyed by their ElementKey.
 	/// </summary>
 	[SuppressMessage("ReSharper", "ArrangeThisQualifier")]
-	public abstract class BaseConfigurationElementCollection<TConfigurationElementType> : ConfigurationElementCollection, System.Collections.Generic.IList<TConfigurationElementType>
+	public abstract partial class BaseConfigurationElementCollection<TConfigurationElementType> : ConfigurationElementCollection, System.Collections.Generic.IList<TConfigurationElementType>
 		where TConfigurationElementType : ConfigurationElement, IConfigurationElementCollectionElement, new()
 	{
 		public TConfigurationElementType this[string elementKey] => (TConfigurationElementType) this.BaseGet(elementKey);

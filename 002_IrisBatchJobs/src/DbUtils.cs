@@ -13,7 +13,7 @@ namespace Iris.BatchJobs
 	    /// <summary>
 	    /// Picks the provider overload from the runtime connection type; any other type throws.
 	    /// </summary>
-	    public static DataSet FillDataSet(IDbConnection connection, string query)
+	    public static DataSet FillDataSet(this IDbConnection connection, string query)
 	    {
 	        if (connection is System.Data.SqlClient.SqlConnection)
 	        {
