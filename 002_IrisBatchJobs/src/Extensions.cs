@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Text.RegularExpressions;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 
 namespace Iris.BatchJobs
@@ -211,6 +212,24 @@ namespace Iris.BatchJobs
         public static string ToShortDateAndTimeString(this DateTime obj)
         {
             return obj.ToShortDateString() + " " + obj.ToShortTimeString();
+        }
+
+        /// <summary>
+        /// Replaces each "{Name}" with the text of source's public instance property Name, e.g.
+        /// "{JobName} done" gives "Import done". A name source lacks stays as written; a null value
+        /// gives an empty string.
+        /// </summary>
+        public static string Inject(this string format, object source)
+        {
+            return Regex.Replace(format, @"\{(\w+)\}", match =>
+            {
+                var property = source.GetType().GetProperty(match.Groups[1].Value, BindingFlags.Public | BindingFlags.Instance);
+                if (property == null || property.GetIndexParameters().Length > 0)
+                {
+                    return match.Value;
+                }
+                return property.GetValue(source, null).EmptyIfNull();
+            });
         }
 
         public static List<int> RetrieveRowsFromErrorMessage(this string ErrorMessage)

@@ -30,8 +30,9 @@ namespace UDL.Tests
         }
 
         /// <summary>
-        /// Shows the dialog and runs one step on its form per timer tick; a step that opens a
-        /// message box blocks there while the next steps run.
+        /// Shows the dialog and posts one step to its form per timer tick, so that the ticks go on
+        /// while a step has a message box open; once the steps are done each tick closes the top
+        /// form, so a dialog left open ends as Cancel.
         /// </summary>
         private static DialogResult Show(ConnectionStringDialog dlg, params Action<Form>[] steps)
         {
@@ -40,9 +41,14 @@ namespace UDL.Tests
             {
                 timer.Tick += (s, e) =>
                 {
+                    Form form = Application.OpenForms.OfType<frmDialog>().Single();
                     if (next < steps.Length)
                     {
-                        steps[next++](Application.OpenForms.OfType<frmDialog>().Single());
+                        form.BeginInvoke(steps[next++], form);
+                    }
+                    else
+                    {
+                        Application.OpenForms[Application.OpenForms.Count - 1].Close();
                     }
                 };
                 timer.Start();
