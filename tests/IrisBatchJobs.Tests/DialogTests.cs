@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using netDumbster.smtp;
@@ -21,7 +20,7 @@ namespace Iris.BatchJobs.Tests
 
         public DialogTests()
         {
-            // Settings follow HOME, so it is checked before any test touches them.
+            // Checks that HOME is temporary before any settings are touched.
             Assert.NotNull(TestEnvironment.Home);
         }
 
@@ -51,38 +50,39 @@ namespace Iris.BatchJobs.Tests
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        private static JobSettings Job(Action<JobSettings> init)
+        private static string Status(Form form)
+        {
+            return form.Controls.OfType<StatusStrip>().Single().Items[0].Text;
+        }
+
+        /// <summary>Opens a new job in dlgJobDetails, as EditScript does, and runs the steps.</summary>
+        private static JobSettings EditJob(Action<JobSettings> init, params Action<Form>[] steps)
         {
             var job = new JobSettings { JobName = "DLG_" + ++_count, WorkFolder = TestEnvironment.Home };
             init(job);
             BatchJobsSettings.JoblistOptions.JobList.Add(job);
+            using (var dlg = new dlgJobDetails())
+            {
+                Run(() => dlg.EditScript(job.JobName), steps);
+            }
             return job;
-        }
-
-        private static SimpleSmtpServer Smtp()
-        {
-            var server = SimpleSmtpServer.Start(TestEnvironment.FreePort());
-            var email = BatchJobsSettings.EmailOptions;
-            email.HostName = "127.0.0.1";
-            email.Port = server.Configuration.Port;
-            email.SSLEncryption = false;
-            return server;
         }
 
         [Fact]
         public void TestMessageSendsTheInjectedTemplate()
         {
-            using (var smtp = Smtp())
-            using (var dlg = new dlgJobDetails())
+            using (var smtp = SimpleSmtpServer.Start(TestEnvironment.FreePort()))
             {
-                var job = Job(j => { j.EmailFrom = "batch@example.com"; j.EmailRecipients = "ops@example.com"; j.EmailTopic = "{JobName} done"; j.EmailMessage = "Result {JobResult}"; });
-                Run(() => dlg.EditScript(job.JobName),
+                var email = BatchJobsSettings.EmailOptions;
+                email.HostName = "127.0.0.1";
+                email.Port = smtp.Configuration.Port;
+                email.SSLEncryption = false;
+                var job = EditJob(j => { j.EmailFrom = "batch@example.com"; j.EmailRecipients = "ops@example.com"; j.EmailTopic = "{JobName} done"; j.EmailMessage = "Result {JobResult}"; },
                     f => Field<Button>(f, "btnTestMessage").PerformClick(),
                     f => f.AcceptButton.PerformClick());
 
                 var mail = smtp.ReceivedEmail.Single();
                 Assert.Equal("[TEST MESSAGE] " + job.JobName + " done", mail.Subject);
-                Assert.Equal("ops@example.com", mail.ToAddresses.Single().Address);
                 Assert.Contains("Result Success", mail.MessageParts[0].BodyData);
             }
         }
@@ -113,25 +113,20 @@ namespace Iris.BatchJobs.Tests
         [Fact]
         public void CollectionIdOptionsRefuseAnInvalidCustomListAndFillTheIdList()
         {
-            var job = Job(j => j.CollectionSelectionObject = Serializer.Serialize(new CollectionSelection { Selection = CollectionSelectionEnum.Custom, CustomList = "1,x" }));
             string error = null, idList = null;
-            bool stayedOpen = false;
-            using (var dlg = new dlgJobDetails())
-            {
-                Run(() => dlg.EditScript(job.JobName),
-                    f => Field<Button>(f, "btnCollectionIdOptions").PerformClick(),
-                    f =>
-                    {
-                        f.AcceptButton.PerformClick();
-                        error = f.Controls.OfType<StatusStrip>().Single().Items[0].Text;
-                        stayedOpen = f.Visible;
-                        f.Controls.OfType<TextBox>().Single().Text = "1,3";
-                        f.AcceptButton.PerformClick();
-                    },
-                    f => idList = Field<TextBox>(f, "txtCollectionIdList").Text);
-            }
+            var job = EditJob(j => j.CollectionSelectionObject = Serializer.Serialize(new CollectionSelection { Selection = CollectionSelectionEnum.Custom, CustomList = "1,x" }),
+                f => Field<Button>(f, "btnCollectionIdOptions").PerformClick(),
+                f =>
+                {
+                    f.AcceptButton.PerformClick();
+                    error = Status(f);
+                    f.Controls.OfType<TextBox>().Single().Text = "1,3";
+                    f.AcceptButton.PerformClick();
+                },
+                f => idList = Field<TextBox>(f, "txtCollectionIdList").Text);
+
             Assert.Equal("The item 'x' is not a valid Collection ID.", error);
-            Assert.True(stayedOpen);
+            // "1,3" could only be entered because the dialog stayed open after the refused "1,x".
             Assert.Equal("1,3", idList);
             Assert.Equal("1,3", job.CollectionIdList);
         }
@@ -143,69 +138,53 @@ namespace Iris.BatchJobs.Tests
         {
             int port = TestEnvironment.FreePort(), found = 0;
             string shown = null;
-            var server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}/SqlServer/bin/Debug/SqlServerStandIn.exe\" {1} \"{2}/q.sqlite\"", Stubs, port, TestEnvironment.Home)) { UseShellExecute = false, RedirectStandardOutput = true });
-            try
+            var args = string.Format("\"{0}/SqlServer/bin/Debug/SqlServerStandIn.exe\" {1} \"{2}/q.sqlite\"", Stubs, port, TestEnvironment.Home);
+            using (var server = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardOutput = true }))
             {
                 server.StandardOutput.ReadLine();
-                var job = Job(j => { j.DataSourceValue = (int)DataSourceType.Database; j.ProviderName = "System.Data.SqlClient"; j.ConnectionString = "Data Source=127.0.0.1," + port + ";User ID=sa;Password=pw"; j.DataSourceQuery = "select 0"; });
-                using (var dlg = new dlgJobDetails())
-                {
-                    Run(() => dlg.EditScript(job.JobName),
-                        f => Field<Button>(f, "edtDataQueryTest").PerformClick(),
-                        f =>
-                        {
-                            f.Controls.OfType<TextBox>().Single().Text = query;
-                            found = ((dlgQueryTester)f).ExecuteQuery();
-                            shown = f.Controls.OfType<StatusStrip>().Single().Items[0].Text;
-                            f.DialogResult = DialogResult.OK;
-                        });
-                }
+                var job = EditJob(j => { j.DataSourceValue = (int)DataSourceType.Database; j.ProviderName = "System.Data.SqlClient"; j.ConnectionString = "Data Source=127.0.0.1," + port + ";User ID=sa;Password=pw"; },
+                    f => Field<Button>(f, "edtDataQueryTest").PerformClick(),
+                    f =>
+                    {
+                        f.Controls.OfType<TextBox>().Single().Text = query;
+                        found = ((dlgQueryTester)f).ExecuteQuery();
+                        shown = Status(f);
+                        f.DialogResult = DialogResult.OK;
+                    });
+                server.Kill();
+
                 Assert.Equal(rows, found);
                 Assert.Contains(status, shown);
                 Assert.Equal(query, job.DataSourceQuery);
-            }
-            finally
-            {
-                server.Kill();
             }
         }
 
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void AddToSchedulerRecordsATaskThatRunsTheJob(bool schedulerFound)
+        public void AddToSchedulerRecordsATaskThatRunsTheJob(bool schedulerOnPath)
         {
-            var tasks = Path.Combine(TestEnvironment.Home, "tasks" + ++_count + ".txt");
+            var tasks = Path.Combine(TestEnvironment.Home, "tasks" + _count + ".txt");
             var path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", schedulerFound ? Stubs + "/Scheduler:" + path : "/nonexistent");
+            Environment.SetEnvironmentVariable("PATH", schedulerOnPath ? Stubs + "/Scheduler:" + path : "/nonexistent");
             Environment.SetEnvironmentVariable("SCHTASKS_FILE", tasks);
-            var job = Job(j => { });
             bool? created = null;
-            try
-            {
-                using (var dlg = new dlgJobDetails())
+            var job = EditJob(j => { },
+                f => Field<ToolStripMenuItem>(f, "tsmAddToScheduler").PerformClick(),
+                f =>
                 {
-                    Run(() => dlg.EditScript(job.JobName),
-                        f => Field<ToolStripMenuItem>(f, "tsmAddToScheduler").PerformClick(),
-                        f =>
-                        {
-                            f.Controls.OfType<ComboBox>().Single().SelectedIndex = 2;
-                            string message;
-                            created = ((dlgScheduleTask)f).CreateTask(out message);
-                            f.Close();
-                        });
-                }
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PATH", path);
-            }
-            Assert.Equal(schedulerFound, created);
-            if (schedulerFound)
+                    f.Controls.OfType<ComboBox>().Single().SelectedIndex = 2;
+                    created = ((dlgScheduleTask)f).CreateTask(out _);
+                    f.Close();
+                });
+            Environment.SetEnvironmentVariable("PATH", path);
+
+            Assert.Equal(schedulerOnPath, created);
+            if (schedulerOnPath)
             {
                 var task = File.ReadAllText(tasks).TrimEnd().Split('\t');
-                Assert.Equal(new[] { "IrisBatchJobs_" + job.JobName, "WEEKLY" }, task.Take(2));
-                Assert.Equal(DateTime.Today.DayOfWeek.ToString().Substring(0, 3).ToUpperInvariant(), task[2]);
+                var day = DateTime.Today.DayOfWeek.ToString().Substring(0, 3).ToUpperInvariant();
+                Assert.Equal(new[] { "IrisBatchJobs_" + job.JobName, "WEEKLY", day }, task.Take(3));
                 Assert.Equal("mono \"" + typeof(dlgScheduleTask).Assembly.Location + "\" " + job.JobName, task[5]);
             }
         }

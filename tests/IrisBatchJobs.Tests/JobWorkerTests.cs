@@ -29,12 +29,21 @@ namespace Iris.BatchJobs.Tests
             File.WriteAllText(Path.Combine(key, "values.xml"),
                 "<values><value name=\"\" type=\"string\">" + Path.Combine(StandIns, "IrisBG.exe") + "</value></values>");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
-            var smtp = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-                "-m aiosmtpd -n -l 127.0.0.1:" + SmtpPort + " -c aiosmtpd.handlers.Mailbox " + MailDir) { UseShellExecute = false });
-            AppDomain.CurrentDomain.DomainUnload += (s, e) => smtp.Kill();
+            StartServer("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:" + SmtpPort + " -c aiosmtpd.handlers.Mailbox " + MailDir, SmtpPort);
+        }
+
+        /// <summary>
+        /// Starts a server as a child process that ends with the test domain, and waits until it listens.
+        /// </summary>
+        public static void StartServer(string program, string arguments, int port)
+        {
+            var server = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false });
+            EventHandler stop = (s, e) => { if (!server.HasExited) server.Kill(); };
+            AppDomain.CurrentDomain.DomainUnload += stop;
+            AppDomain.CurrentDomain.ProcessExit += stop;
             for (var tries = 0; ; tries++)
             {
-                try { new TcpClient("127.0.0.1", SmtpPort).Close(); break; }
+                try { new TcpClient("127.0.0.1", port).Close(); return; }
                 catch (SocketException) when (tries < 50) { Thread.Sleep(100); }
             }
         }

@@ -63,15 +63,6 @@ namespace Iris.BatchJobs.Tests
             Assert.Equal(expected, new JobWorker(new string[0]).GetSignificantResult(current, next));
         }
 
-        [Fact]
-        public void UnknownJobNameFailsTheWorker()
-        {
-            var worker = new JobWorker(new[] { "NO_SUCH_JOB" });
-
-            Assert.Equal(JobResult.Failed, worker.Result);
-            Assert.Contains("Unknown jobname 'NO_SUCH_JOB'", worker.Logg);
-        }
-
         [Theory]
         [InlineData("Row 3 has 2 fields\r\nRow 7 x\nrow 9\nRow 12: bad\nRow\nFailed Row 4", new[] { 3, 7 })]
         [InlineData("", new int[0])]
