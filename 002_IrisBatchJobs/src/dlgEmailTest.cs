@@ -1,6 +1,5 @@
 namespace Iris.BatchJobs
 {
-    using System;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
