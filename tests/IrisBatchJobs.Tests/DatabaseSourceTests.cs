@@ -29,8 +29,7 @@ namespace Iris.BatchJobs.Tests
                     insert.ExecuteNonQuery();
                 }
             }
-            var standIn = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/SqlServer/bin/Debug/SqlServerStandIn.exe");
-            JobRun.StartServer("mono", Path.GetFullPath(standIn) + " " + Port + " " + file, Port);
+            TestEnvironment.StartServer("mono", Path.Combine(TestEnvironment.Stubs, "SqlServer/bin/Debug/SqlServerStandIn.exe") + " " + Port + " " + file, Port);
         }
 
         private static JobSettings DatabaseJob(string collection, int maxRecords, int split)

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -15,7 +14,6 @@ namespace Iris.BatchJobs.Tests
     /// </summary>
     public class DialogTests
     {
-        private static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));
         private static int _count;
 
         public DialogTests()
@@ -138,25 +136,20 @@ namespace Iris.BatchJobs.Tests
         {
             int port = TestEnvironment.FreePort(), found = 0;
             string shown = null;
-            var args = string.Format("\"{0}/SqlServer/bin/Debug/SqlServerStandIn.exe\" {1} \"{2}/q.sqlite\"", Stubs, port, TestEnvironment.Home);
-            using (var server = Process.Start(new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                server.StandardOutput.ReadLine();
-                var job = EditJob(j => { j.DataSourceValue = (int)DataSourceType.Database; j.ProviderName = "System.Data.SqlClient"; j.ConnectionString = "Data Source=127.0.0.1," + port + ";User ID=sa;Password=pw"; },
-                    f => Field<Button>(f, "edtDataQueryTest").PerformClick(),
-                    f =>
-                    {
-                        f.Controls.OfType<TextBox>().Single().Text = query;
-                        found = ((dlgQueryTester)f).ExecuteQuery();
-                        shown = Status(f);
-                        f.DialogResult = DialogResult.OK;
-                    });
-                server.Kill();
+            TestEnvironment.StartServer("mono", string.Format("\"{0}/SqlServer/bin/Debug/SqlServerStandIn.exe\" {1} \"{2}/q.sqlite\"", TestEnvironment.Stubs, port, TestEnvironment.Home), port);
+            var job = EditJob(j => { j.DataSourceValue = (int)DataSourceType.Database; j.ProviderName = "System.Data.SqlClient"; j.ConnectionString = "Data Source=127.0.0.1," + port + ";User ID=sa;Password=pw"; },
+                f => Field<Button>(f, "edtDataQueryTest").PerformClick(),
+                f =>
+                {
+                    f.Controls.OfType<TextBox>().Single().Text = query;
+                    found = ((dlgQueryTester)f).ExecuteQuery();
+                    shown = Status(f);
+                    f.DialogResult = DialogResult.OK;
+                });
 
-                Assert.Equal(rows, found);
-                Assert.Contains(status, shown);
-                Assert.Equal(query, job.DataSourceQuery);
-            }
+            Assert.Equal(rows, found);
+            Assert.Contains(status, shown);
+            Assert.Equal(query, job.DataSourceQuery);
         }
 
         [Theory]
@@ -166,7 +159,7 @@ namespace Iris.BatchJobs.Tests
         {
             var tasks = Path.Combine(TestEnvironment.Home, "tasks" + _count + ".txt");
             var path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", schedulerOnPath ? Stubs + "/Scheduler:" + path : "/nonexistent");
+            Environment.SetEnvironmentVariable("PATH", schedulerOnPath ? TestEnvironment.Stubs + "/Scheduler:" + path : "/nonexistent");
             Environment.SetEnvironmentVariable("SCHTASKS_FILE", tasks);
             bool? created = null;
             var job = EditJob(j => { },

@@ -1,9 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
-using System.Threading;
 using Xunit;
 
 namespace Iris.BatchJobs.Tests
@@ -16,7 +13,7 @@ namespace Iris.BatchJobs.Tests
     /// </summary>
     public static class JobRun
     {
-        public static readonly string StandIns = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/IrisTask/bin"));
+        public static readonly string StandIns = Path.Combine(TestEnvironment.Stubs, "IrisTask/bin");
         public static readonly int SmtpPort = TestEnvironment.FreePort();
         private static readonly string MailDir = Path.Combine(TestEnvironment.Home, "maildir");
         private static int _count;
@@ -29,23 +26,7 @@ namespace Iris.BatchJobs.Tests
             File.WriteAllText(Path.Combine(key, "values.xml"),
                 "<values><value name=\"\" type=\"string\">" + Path.Combine(StandIns, "IrisBG.exe") + "</value></values>");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
-            StartServer("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:" + SmtpPort + " -c aiosmtpd.handlers.Mailbox " + MailDir, SmtpPort);
-        }
-
-        /// <summary>
-        /// Starts a server as a child process that ends with the test domain, and waits until it listens.
-        /// </summary>
-        public static void StartServer(string program, string arguments, int port)
-        {
-            var server = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false });
-            EventHandler stop = (s, e) => { if (!server.HasExited) server.Kill(); };
-            AppDomain.CurrentDomain.DomainUnload += stop;
-            AppDomain.CurrentDomain.ProcessExit += stop;
-            for (var tries = 0; ; tries++)
-            {
-                try { new TcpClient("127.0.0.1", port).Close(); return; }
-                catch (SocketException) when (tries < 50) { Thread.Sleep(100); }
-            }
+            TestEnvironment.StartServer("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:" + SmtpPort + " -c aiosmtpd.handlers.Mailbox " + MailDir, SmtpPort);
         }
 
         /// <summary>

@@ -1,7 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,6 +17,11 @@ namespace Iris.BatchJobs.Tests
     public static class TestEnvironment
     {
         public static readonly string Home = CheckHome();
+
+        /// <summary>
+        /// The repository's stubs/ folder, seen from tests/IrisBatchJobs.Tests/bin/Debug.
+        /// </summary>
+        public static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));
 
         private static string CheckHome()
         {
@@ -36,6 +43,22 @@ namespace Iris.BatchJobs.Tests
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
+        }
+
+        /// <summary>
+        /// Starts a server as a child process that ends with the test domain, and waits until it listens.
+        /// </summary>
+        public static void StartServer(string program, string arguments, int port)
+        {
+            var server = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false });
+            EventHandler stop = (s, e) => { if (!server.HasExited) server.Kill(); };
+            AppDomain.CurrentDomain.DomainUnload += stop;
+            AppDomain.CurrentDomain.ProcessExit += stop;
+            for (var tries = 0; ; tries++)
+            {
+                try { new TcpClient("127.0.0.1", port).Close(); return; }
+                catch (SocketException) when (tries < 50) { Thread.Sleep(100); }
+            }
         }
     }
 }
