@@ -44,11 +44,22 @@ namespace UDL
         }
 
         /// <summary>
-        /// Gets a new editor for a provider id, or the generic editor when none is registered.
+        /// Replaces the editor hosted in host with a new one for a provider id, or the generic editor
+        /// when none is registered, and loads the connection string into it.
         /// </summary>
-        internal static IUDLEditor EditorFor(string providerID)
+        internal static IUDLEditor HostEditor(Control host, IUDLEditor current, string providerID, string connectionString)
         {
-            return ConnectionStringDialog.Editors[providerID] ?? ConnectionStringDialog.Editors["generic"];
+            if (current != null)
+            {
+                ((Control)current).Dispose();
+            }
+            IUDLEditor editor = ConnectionStringDialog.Editors[providerID] ?? ConnectionStringDialog.Editors["generic"];
+            Control editorControl = (Control)editor;
+            editorControl.Dock = DockStyle.Fill;
+            host.Controls.Add(editorControl);
+            editorControl.BringToFront();
+            editor.ConnectionString = connectionString;
+            return editor;
         }
 
         private DbProvider SelectedProvider
@@ -61,16 +72,8 @@ namespace UDL
         /// </summary>
         private void ShowEditor(string providerID, string connectionString)
         {
-            if (editor != null)
-            {
-                ((Control)editor).Dispose();
-            }
-            editor = EditorFor(providerID);
-            Control editorControl = (Control)editor;
-            editorControl.Name = "editor";
-            editorControl.Dock = DockStyle.Fill;
-            pnlEditor.Controls.Add(editorControl);
-            editor.ConnectionString = connectionString;
+            editor = HostEditor(pnlEditor, editor, providerID, connectionString);
+            ((Control)editor).Name = "editor";
         }
 
         private void EnableControls()

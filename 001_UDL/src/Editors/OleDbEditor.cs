@@ -71,16 +71,7 @@ namespace UDL.Editors
         /// </summary>
         private void ShowEditor(string connectionString)
         {
-            if (editor != null)
-            {
-                ((Control)editor).Dispose();
-            }
-            editor = frmDialog.EditorFor((cboProvider.SelectedItem as OleDbProvider)?.InvariantName);
-            Control editorControl = (Control)editor;
-            editorControl.Dock = DockStyle.Fill;
-            Controls.Add(editorControl);
-            editorControl.BringToFront();
-            editor.ConnectionString = connectionString;
+            editor = frmDialog.HostEditor(this, editor, (cboProvider.SelectedItem as OleDbProvider)?.InvariantName, connectionString);
         }
 
         private void cboProvider_SelectedIndexChanged(object sender, EventArgs e)
