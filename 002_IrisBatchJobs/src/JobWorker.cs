@@ -470,7 +470,7 @@ namespace Iris.BatchJobs
 
                 }
                 else
-                    File.Copy(filename, jobInfo.JobDataFileName(fileIndex));
+                    File.Copy(filename, jobInfo.JobDataFileName(fileIndex), true);
             }
             catch (Exception ex)
             {

@@ -1124,7 +1124,7 @@ namespace Iris.BatchJobs
       this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
       this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
       this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
-      this.tableLayoutPanel1.Controls.Add(this.label9, 0, 0);
+      this.tableLayoutPanel1.Controls.Add(this.label9, 0, 1);
       this.tableLayoutPanel1.Controls.Add(this.btnTestMessage, 3, 6);
       this.tableLayoutPanel1.Controls.Add(this.lblEmail, 0, 0);
       this.tableLayoutPanel1.Controls.Add(this.edtEmailMessage, 0, 6);
@@ -1148,7 +1148,7 @@ namespace Iris.BatchJobs
       this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
       this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
       this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
-      this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20F));
+      this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
       this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20F));
       this.tableLayoutPanel1.Size = new System.Drawing.Size(798, 200);
       this.tableLayoutPanel1.TabIndex = 70;

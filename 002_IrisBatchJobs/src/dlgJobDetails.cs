@@ -68,8 +68,8 @@ namespace Iris.BatchJobs
       BindingSource bindSource = this.bsMain;
       //
       edtName.DataBindings.Add("Text", bindSource, "JobName");
-      // OnPropertyChanged writes each keystroke into the job at once, rather than when the control
-      // loses focus.
+      // OnPropertyChanged writes each keystroke, and text set from code, into the job at once,
+      // rather than when the control loses focus.
       edtWorkfolder.DataBindings.Add("Text", bindSource, "WorkFolder", false, DataSourceUpdateMode.OnPropertyChanged);
       //
       edtLastExecuted.CustomFormat = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
@@ -105,18 +105,18 @@ namespace Iris.BatchJobs
       cbWaitForExecute.DataBindings.Add("Checked", bindSource, "WaitForExecute");
       //
       tbcDataSource.DataBindings.Add("SelectedIndex", bindSource, "DataSourceValue", false, DataSourceUpdateMode.OnPropertyChanged);
-      edtSourceFile.DataBindings.Add("Text", bindSource, "DatasourceFilename");
+      edtSourceFile.DataBindings.Add("Text", bindSource, "DatasourceFilename", false, DataSourceUpdateMode.OnPropertyChanged);
       cbDeleteDataSourceFile.DataBindings.Add("Checked", bindSource, "DeleteDatasourceFile");
       cbUseColumnMapping.DataBindings.Add("Checked", bindSource, "UseColumnMapping");
-      edtUseColumnMapping.DataBindings.Add("Text", bindSource, "ColumnMappingFilename");
-      edtProviderName.DataBindings.Add("Text", bindSource, "ProviderName");
-      edtConnectionstring.DataBindings.Add("Text", bindSource, "ConnectionString");
-      edtDatasourceQuery.DataBindings.Add("Text", bindSource, "DataSourceQuery");
+      edtUseColumnMapping.DataBindings.Add("Text", bindSource, "ColumnMappingFilename", false, DataSourceUpdateMode.OnPropertyChanged);
+      edtProviderName.DataBindings.Add("Text", bindSource, "ProviderName", false, DataSourceUpdateMode.OnPropertyChanged);
+      edtConnectionstring.DataBindings.Add("Text", bindSource, "ConnectionString", false, DataSourceUpdateMode.OnPropertyChanged);
+      edtDatasourceQuery.DataBindings.Add("Text", bindSource, "DataSourceQuery", false, DataSourceUpdateMode.OnPropertyChanged);
       //
       edtEmailFrom.DataBindings.Add("Text", bindSource, "EmailFrom");
       edtEmailRecepients.DataBindings.Add("Text", bindSource, "EmailRecipients");
-      edtEmailTopic.DataBindings.Add("Text", bindSource, "EmailTopic");
-      edtEmailMessage.DataBindings.Add("Text", bindSource, "EmailMessage");
+      edtEmailTopic.DataBindings.Add("Text", bindSource, "EmailTopic", false, DataSourceUpdateMode.OnPropertyChanged);
+      edtEmailMessage.DataBindings.Add("Text", bindSource, "EmailMessage", false, DataSourceUpdateMode.OnPropertyChanged);
       cbNotifySuccess.DataBindings.Add("Checked", bindSource, "NotifySuccess");
       cbNotifyWarnings.DataBindings.Add("Checked", bindSource, "NotifyWarning");
       cbNotifyErrors.DataBindings.Add("Checked", bindSource, "NotifyError");
@@ -141,6 +141,9 @@ namespace Iris.BatchJobs
     public DialogResult EditScript(string _jobName)
     {
       CheckBinding();
+      // JobList may have shrunk behind the binding (Cancel of a new job, a deleted job), so the
+      // position is brought back into the list before it is moved.
+      bsMain.ResetBindings(false);
       // The binding must exist before the position can be moved.
       bsMain.MakeCurrent(_jobName);
       //
@@ -165,6 +168,7 @@ namespace Iris.BatchJobs
       //
       BatchJobsSettings.JoblistOptions.JobList.Add(newJob);
       CheckBinding();
+      bsMain.ResetBindings(false);
       bsMain.MoveLast();
       //
       DialogResult result = this.ShowDialog();
@@ -203,8 +207,8 @@ namespace Iris.BatchJobs
       {
         if (d.ShowDialog() == DialogResult.OK)
         {
-          // Text set from code is not pushed to the job until EndEdit below. edtProviderName is
-          // read-only, so this is its only route in.
+          // Both boxes are bound OnPropertyChanged, so text set from code reaches the job.
+          // edtProviderName is read-only, so this is its only route in.
           edtConnectionstring.Text = d.ConnectionString;
           edtProviderName.Text = d.Provider;
         }
@@ -365,7 +369,6 @@ namespace Iris.BatchJobs
       {
         StatusLabel.ShowMessage("Please clear message before applying template", MessageType.Warning);
       }
-      // This pushes the template text into the job.
       bsMain.EndEdit();
     }
 

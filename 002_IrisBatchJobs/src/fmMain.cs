@@ -57,7 +57,10 @@ namespace Iris.BatchJobs
     //===============================================================================
     private void tsbNew_Click(object sender, EventArgs e)
     {
-      dlgJobDetails.Instance.AddScript();
+      if (dlgJobDetails.Instance.AddScript() == DialogResult.OK)
+      {
+        BatchJobsSettings.Save();
+      }
       FillJobList();
     }
 
@@ -68,7 +71,10 @@ namespace Iris.BatchJobs
       {
         return;
       }
-      dlgJobDetails.Instance.EditScript(jobName);
+      if (dlgJobDetails.Instance.EditScript(jobName) == DialogResult.OK)
+      {
+        BatchJobsSettings.Save();
+      }
       FillJobList();
     }
 

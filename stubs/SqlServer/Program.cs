@@ -2,7 +2,7 @@
 // Listens on 127.0.0.1 and speaks just enough TDS (MS-TDS, 7.2 and later token layouts, no encryption)
 // for System.Data.SqlClient to log in, run SQL batches through SqlDataAdapter and close. Batches run on
 // a SQLite file; every column comes back as NVARCHAR(MAX), NULLs kept; a failing statement comes back
-// as an ERROR token carrying SQLite's message.
+// as an ERROR token carrying SQLite's message on one line.
 // Usage: mono SqlServerStandIn.exe PORT path/to/file.sqlite
 using System;
 using System.Globalization;
@@ -276,6 +276,8 @@ namespace SqlServerStandIn
         /// </summary>
         private static void Error(BinaryWriter w, string message)
         {
+            // SQL Server's messages are one line; SQLite's may have several.
+            message = string.Join(" ", message.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
             Token(w, 0xAA, b =>
             {
                 b.Write(50000); // number

@@ -67,6 +67,44 @@ namespace Iris.BatchJobs.Tests
         }
 
         [Fact]
+        public void MainWindowOkStoresTheNewJobAndEditAfterCancelOpensTheChosenJob()
+        {
+            var folder = Path.Combine(TestEnvironment.Home, "okfolder");
+            string opened = null;
+            using (var form = new fmMain())
+            {
+                form.Show();
+                Func<string, Func<DialogResult>> click = name => () => { Field<ToolStripButton>(form, name).PerformClick(); return DialogResult.None; };
+                Run(click("tsbNew"), f =>
+                {
+                    Field<TextBox>(f, "edtName").Text = "MAIN_OK";
+                    Field<TextBox>(f, "edtWorkfolder").Text = folder;
+                    f.ValidateChildren();
+                    Field<Button>(f, "btnOk").PerformClick();
+                });
+                Assert.Equal(folder, TestEnvironment.SavedJobs()["MAIN_OK"].WorkFolder);
+
+                Run(click("tsbNew"), f => Field<Button>(f, "btnCancel").PerformClick());
+                var list = Field<ListView>(form, "lvJobs");
+                list.Items[0].Selected = true;
+                Run(click("tsbEdit"), f => opened = Field<TextBox>(f, "edtName").Text);
+                Assert.Equal(list.Items[0].Text, opened);
+            }
+        }
+
+        [Fact]
+        public void TemplateThenSaveStoresTheTemplateText()
+        {
+            var job = EditJob(j => { },
+                f => Field<Button>(f, "btnTemplate").PerformClick(),
+                f => Field<Button>(f, "btnSave").PerformClick());
+
+            var saved = TestEnvironment.SavedJobs()[job.JobName];
+            Assert.StartsWith("Solrivo Batch Job '{JobName}' was completed", saved.EmailTopic);
+            Assert.Contains("Records Processed : {JobCount}", saved.EmailMessage);
+        }
+
+        [Fact]
         public void TestMessageSendsTheInjectedTemplate()
         {
             using (var smtp = SimpleSmtpServer.Start(TestEnvironment.FreePort()))

@@ -201,6 +201,21 @@ namespace Iris.BatchJobs.Tests
         }
 
         [Fact]
+        public void FileImportRunsOncePerCollectionId()
+        {
+            var job = JobRun.Import(JobRun.Data("ids.csv", Fruit));
+            job.CollectionIdList = "1,3";
+
+            var worker = JobRun.Run(job);
+
+            Assert.Equal(JobResult.Success, worker.Result);
+            var log = JobRun.JobLog(job);
+            Assert.Contains("Iris3Task importdata  -c 1 ", log);
+            Assert.Contains("Iris3Task importdata  -c 3 ", log);
+            Assert.Equal(2, log.Split('\n').Count(l => l.Contains("Imported 3 rows from ")));
+        }
+
+        [Fact]
         public void DataExportWritesTheZippedReportAndMailsIt()
         {
             var job = JobRun.Job(JobType.DataExport);

@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -36,8 +35,7 @@ namespace Iris.BatchJobs.Tests
                 Assert.Contains("MAIN_KEEP", names());
             }
             // The saved file, read afresh, no longer holds the deleted job.
-            var map = new ExeConfigurationFileMap { ExeConfigFilename = "Iris.BatchJobs.config", RoamingUserConfigFilename = BatchJobsSettings.Instance.FilePath };
-            var saved = ((JobListSettings)ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.PerUserRoaming).Sections["JobListSettings"]).JobList;
+            var saved = TestEnvironment.SavedJobs();
             Assert.Null(saved["MAIN_DROP"]);
             Assert.NotNull(saved["MAIN_KEEP"]);
         }

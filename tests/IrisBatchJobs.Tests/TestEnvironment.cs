@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -31,6 +32,15 @@ namespace Iris.BatchJobs.Tests
                 throw new InvalidOperationException("Run the tests with HOME set to a temporary folder, not " + home);
             }
             return home;
+        }
+
+        /// <summary>
+        /// The jobs of the saved settings file, read afresh as the next run reads them.
+        /// </summary>
+        public static JobSettingsCollection SavedJobs()
+        {
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = "Iris.BatchJobs.config", RoamingUserConfigFilename = BatchJobsSettings.Instance.FilePath };
+            return ((JobListSettings)ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.PerUserRoaming).Sections["JobListSettings"]).JobList;
         }
 
         /// <summary>
