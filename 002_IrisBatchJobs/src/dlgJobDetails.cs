@@ -261,6 +261,18 @@ namespace Iris.BatchJobs
     private void dlgScriptDetails_Load(object sender, EventArgs e)
     {
       CheckBinding();
+      // Load runs on each show. Mono destroys the handles of a closed dialog and there sets a bound
+      // tab without hiding the page shown before and without SelectedIndexChanged, so both are
+      // done here.
+      foreach (var tabs in new[] { tbcJobType, tbcDataSource })
+      {
+        foreach (Control page in tabs.TabPages)
+        {
+          page.Visible = page == tabs.SelectedTab;
+        }
+      }
+      tbcJobType_SelectedIndexChanged(tbcJobType, EventArgs.Empty);
+      tbcDataSource_SelectedIndexChanged(tbcDataSource, EventArgs.Empty);
     }
     //-------------------------------------------------------------------------------
     private void btnTestMessage_Click(object sender, EventArgs e)

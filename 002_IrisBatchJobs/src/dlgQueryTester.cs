@@ -79,7 +79,9 @@ namespace Iris.BatchJobs
             }
             catch (Exception ex)
             {
-                StatusLabel.ShowMessage(ex.Message, MessageType.Error);
+                // The status strip shows one line; Mono's SqlException repeats a server error on a
+                // second line.
+                StatusLabel.ShowMessage(ex.Message.Split('\n')[0], MessageType.Error);
                 return -1;
             }
         }

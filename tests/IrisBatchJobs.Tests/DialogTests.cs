@@ -71,6 +71,9 @@ namespace Iris.BatchJobs.Tests
         {
             var folder = Path.Combine(TestEnvironment.Home, "okfolder");
             string opened = null;
+            bool[] pagesShown = null;
+            bool sourceEnabled = true;
+            BatchJobsSettings.JoblistOptions.JobList.Add(new JobSettings { JobName = "MAIN_UPLOAD", Jobtype = JobType.WebUpload });
             using (var form = new fmMain())
             {
                 form.Show();
@@ -85,10 +88,17 @@ namespace Iris.BatchJobs.Tests
                 Assert.Equal(folder, TestEnvironment.SavedJobs()["MAIN_OK"].WorkFolder);
 
                 Run(click("tsbNew"), f => Field<Button>(f, "btnCancel").PerformClick());
-                var list = Field<ListView>(form, "lvJobs");
-                list.Items[0].Selected = true;
-                Run(click("tsbEdit"), f => opened = Field<TextBox>(f, "edtName").Text);
-                Assert.Equal(list.Items[0].Text, opened);
+                Field<ListView>(form, "lvJobs").Items.Cast<ListViewItem>().Single(i => i.Text == "MAIN_UPLOAD").Selected = true;
+                Run(click("tsbEdit"), f =>
+                {
+                    opened = Field<TextBox>(f, "edtName").Text;
+                    pagesShown = Field<TabControl>(f, "tbcJobType").TabPages.Cast<Control>().Select(p => p.Visible).ToArray();
+                    sourceEnabled = Field<TabControl>(f, "tbcDataSource").Enabled;
+                });
+                Assert.Equal("MAIN_UPLOAD", opened);
+                // The upload page alone is shown, and the data source is locked as for every upload job.
+                Assert.Equal(new[] { false, true, false, false, false }, pagesShown);
+                Assert.False(sourceEnabled);
             }
         }
 
@@ -169,7 +179,7 @@ namespace Iris.BatchJobs.Tests
 
         [Theory]
         [InlineData("select 1 as A union all select 2", 2, "Data query returned 2 records.")]
-        [InlineData("select A from Missing", -1, "no such table: Missing")]
+        [InlineData("select A from Missing", -1, "SQLite error no such table: Missing")]
         public void QueryTesterRunsTheJobsQueryAndShowsRowsOrError(string query, int rows, string status)
         {
             int port = TestEnvironment.FreePort(), found = 0;
@@ -186,7 +196,7 @@ namespace Iris.BatchJobs.Tests
                 });
 
             Assert.Equal(rows, found);
-            Assert.Contains(status, shown);
+            Assert.Equal(status, shown);
             Assert.Equal(query, job.DataSourceQuery);
         }
 
