@@ -88,10 +88,11 @@ namespace Iris.BatchJobs
       cbAutoCommit.DataBindings.Add("Checked", bindSource, "AutoCommitData");
       cbEmailDataOnError.DataBindings.Add("Checked", bindSource, "EmailDataOnError");
       // Ranges come from the designer: both record counts run 0–100,000 in steps of 100, and the
-      // retry count runs 0–19.
-      updSplitOnrecordCount.DataBindings.Add("Value", bindSource, "SplitOnRecordCount");
-      updMaxRecordCount.DataBindings.Add("Value", bindSource, "MaxRecordCount");
-      updRetryRowcount.DataBindings.Add("Value", bindSource, "RetryRowCount");
+      // retry count runs 0–19. OnPropertyChanged stores a value set with the arrows, which
+      // does not focus (or later validate) the box under Mono.
+      updSplitOnrecordCount.DataBindings.Add("Value", bindSource, "SplitOnRecordCount", false, DataSourceUpdateMode.OnPropertyChanged);
+      updMaxRecordCount.DataBindings.Add("Value", bindSource, "MaxRecordCount", false, DataSourceUpdateMode.OnPropertyChanged);
+      updRetryRowcount.DataBindings.Add("Value", bindSource, "RetryRowCount", false, DataSourceUpdateMode.OnPropertyChanged);
       //
       edtReportFilterCode.DataBindings.Add("Text", bindSource, "ReportFilterCode");
       edtReportOutputFile.DataBindings.Add("Text", bindSource, "ReportOutputFile");

@@ -115,6 +115,21 @@ namespace Iris.BatchJobs.Tests
         }
 
         [Fact]
+        public void CounterArrowsStoreTheirValuesWithoutAFocusChange()
+        {
+            var job = EditJob(j => j.DataSource = DataSourceType.Database,
+                f =>
+                {
+                    foreach (var name in new[] { "updMaxRecordCount", "updSplitOnrecordCount", "updRetryRowcount" })
+                        Field<NumericUpDown>(f, name).UpButton();
+                    Field<Button>(f, "btnSave").PerformClick();
+                });
+
+            var saved = TestEnvironment.SavedJobs()[job.JobName];
+            Assert.Equal(new[] { 100, 100, 1 }, new[] { saved.MaxRecordCount, saved.SplitOnRecordcount, saved.RetryRowCount });
+        }
+
+        [Fact]
         public void TestMessageSendsTheInjectedTemplate()
         {
             using (var smtp = SimpleSmtpServer.Start(TestEnvironment.FreePort()))
