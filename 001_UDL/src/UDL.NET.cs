@@ -94,7 +94,7 @@ namespace UDL
 
             // The form receives this dialog and is expected to read and write Provider and
             // ConnectionString on it; only an OK result counts as acceptance.
-            frmDialog uDLDialog = new frmDialog(this);
+            using frmDialog uDLDialog = new frmDialog(this);
             if (uDLDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 return true;

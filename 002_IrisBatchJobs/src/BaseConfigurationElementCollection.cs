@@ -67,8 +67,11 @@ namespace Iris.BatchJobs
 
 		public bool Remove(TConfigurationElementType configurationElement)
 		{
-			this.BaseRemove(this.GetElementKey(configurationElement));
-			// Returns true whether or not an element with that key existed.
+			var key = this.GetElementKey(configurationElement);
+			// Returns false when no element with that key existed.
+			if (this.BaseGet(key) == null)
+				return false;
+			this.BaseRemove(key);
 			return true;
 		}
 

@@ -68,11 +68,12 @@ namespace Iris.BatchJobs
             catch (Exception e)
             {
                 // The unreadable user file is copied aside and deleted, so the next start begins
-                // from defaults, as the message tells the user.
+                // from defaults, as the message tells the user. This start ends here, as no
+                // settings are open.
                 Logger.LogCritical(e);
                 BackupConfigFile(userConfigFile);
                 ShowConfigurationErrorMessage();
-                Application.Exit();
+                Environment.Exit(1);
             }
         }
 
@@ -98,7 +99,7 @@ namespace Iris.BatchJobs
                 Logger.LogCritical(e);
                 BackupConfigFile(userConfigFile);
                 ShowConfigurationErrorMessage();
-                Application.Exit();
+                Environment.Exit(1);
                 return false;
             }
         }

@@ -30,6 +30,7 @@ namespace Iris.BatchJobs
                 {
                     base["Port"] = value;
                     NotifyPropertyChanged("Port");
+                    NotifyPropertyChanged("EmailInfo");
                 }
 
             }

@@ -230,6 +230,8 @@ namespace Iris.BatchJobs
         {
             foreach (var jn in _jobInfoList)
             {
+                // A job that the run skipped may never have had its work folder created.
+                Directory.CreateDirectory(jn.Settings.WorkFolder);
                 using (var sw = new StreamWriter(jn.LogFileName))
                 {
                     sw.Write(Logg.ToString());
@@ -403,7 +405,20 @@ namespace Iris.BatchJobs
                 var filePath = jobInfo.Settings.DatasourceFilename.Substring(0, indLastPath);
                 var fileNamePattern = jobInfo.Settings.DatasourceFilename.Substring(indLastPath + 1);
                 
-                var searchResults = Directory.GetFiles(filePath, fileNamePattern);
+                string[] searchResults;
+                try
+                {
+                    searchResults = Directory.GetFiles(filePath, fileNamePattern);
+                }
+                catch (Exception ex)
+                {
+                    // A folder that is missing or cannot be read is reported like a search without
+                    // matches.
+                    AppendToLogg(string.Format("Datafiles could not be located with the search pattern: {0}. {1}",
+                        jobInfo.Settings.DatasourceFilename, ex.Message), MessageType.Warning);
+                    Logger.LogError(ex);
+                    return JobResult.NoDataFound;
+                }
 
                 if (searchResults.Length == 0)
                 {
@@ -661,12 +676,13 @@ namespace Iris.BatchJobs
                             recordIndex += jobInfo.Settings.SplitOnRecordcount;
                         }
 
-                        // SourceFileNames is set only when the rows are split; otherwise the
-                        // earlier value remains and one run on index 0 follows.
                         jobInfo.SourceFileNames = sourceFileNames;
                     }
                     else
                     {
+                        // No file list, so one run on index 0 follows and no split file of an
+                        // earlier collection is imported again.
+                        jobInfo.SourceFileNames = null;
                         AppendToLogg(string.Format("{0} records will be processed.", dataSet.Tables[0].Rows.Count));
                         dataSet.Tables[0].ExportAsCSV(jobInfo.JobDataFileName(0), 0, 0);
                     }
@@ -726,7 +742,7 @@ namespace Iris.BatchJobs
                         AppendToLogg("Importing File : " + jobInfo.SourceFileNames[fileIndex]);
                 }
 
-                var prc = Process.Start(proc);
+                using var prc = Process.Start(proc);
                 if (waitForExit)
                 {
                     prc.WaitForExit();

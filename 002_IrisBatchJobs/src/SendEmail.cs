@@ -38,10 +38,13 @@ namespace Iris.BatchJobs
         /// </summary>
         public void SendMessage(string from, string[] to, string subject, string message, string attachfilename)
         {
-            var client = new SmtpClient(m_Host, m_Port);
+            using var client = new SmtpClient(m_Host, m_Port);
             var account = new NetworkCredential(m_Login, m_Password);
 
-            var mssg = new MailMessage();
+            using var mssg = new MailMessage();
+            // Disposing the attachments releases the attached file; Mono's MailMessage.Dispose
+            // leaves them open.
+            using var attachments = mssg.Attachments;
             mssg.From = new MailAddress(from);
             foreach (var recipient in to)
             {

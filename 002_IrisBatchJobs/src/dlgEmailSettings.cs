@@ -66,8 +66,8 @@ namespace Iris.BatchJobs
             get
             {
                 // Created on first use and reused afterwards, so every caller shares one settings
-                // window.
-                if (m_Instance == null)
+                // window; a window that was shown modeless and closed is disposed and made anew.
+                if (m_Instance == null || m_Instance.IsDisposed)
                 {
                     m_Instance = new dlgEmailSettings();
                 }

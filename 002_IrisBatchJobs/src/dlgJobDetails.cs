@@ -142,7 +142,7 @@ namespace Iris.BatchJobs
     public DialogResult EditScript(string _jobName)
     {
       CheckBinding();
-      // JobList may have shrunk behind the binding (Cancel of a new job, a deleted job), so the
+      // JobList may have shrunk behind the binding (a job deleted in the main window), so the
       // position is brought back into the list before it is moved.
       bsMain.ResetBindings(false);
       // The binding must exist before the position can be moved.
@@ -177,7 +177,7 @@ namespace Iris.BatchJobs
       {
         // If Save was pressed while the dialog was open, the stored settings already hold this
         // job.
-        BatchJobsSettings.JoblistOptions.JobList.Remove(newJob);
+        bsMain.Remove(newJob);
       }
       return result;
     }
@@ -506,7 +506,7 @@ namespace Iris.BatchJobs
                       new CollectionSelection() :
                       Serializer.Deserialize<CollectionSelection>(job.CollectionSelectionObject);
       //
-      var dlg = new dlgCollectionIdOptions()
+      using var dlg = new dlgCollectionIdOptions()
       {
         Selection = selection
       };

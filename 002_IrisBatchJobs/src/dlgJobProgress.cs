@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Aster.Common;
 
 namespace Iris.BatchJobs
 {
@@ -180,18 +181,25 @@ namespace Iris.BatchJobs
         }
 
         /// <summary>
-        /// Runs on the UI thread. A Failed result keeps the log visible for 60 seconds, any other
-        /// result for 10 seconds.
+        /// Runs on the UI thread. A Failed result or an error keeps the log visible for 60 seconds,
+        /// any other result for 10 seconds.
         /// </summary>
         private void bwBatchJob_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             // Update dialog box...
             edtLogg.Text = _worker.Logg;
+            // An error that ended the background work early is shown and logged, and the log
+            // stays as long as for a Failed run.
+            if (e.Error != null)
+            {
+                edtLogg.AppendText(Environment.NewLine + e.Error.Message);
+                Logger.LogError(e.Error);
+            }
             btnClose.Enabled = true;
             EnableMarquee(false);
 
             // Decide waittime before shutdown..
-            if (_worker.Result == JobResult.Failed)
+            if (e.Error != null || _worker.Result == JobResult.Failed)
             {
                 // 60 seconds wait time before close...
                 StartDelayedShutdown(60);

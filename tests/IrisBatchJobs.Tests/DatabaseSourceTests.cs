@@ -8,7 +8,7 @@ namespace Iris.BatchJobs.Tests
 {
     /// <summary>
     /// Database-source imports through JobWorker, reading from the SQL Server stand-in that serves a
-    /// SQLite file with 25 rows in collection 1 and none in collection 2.
+    /// SQLite file with 25 rows in collection 1, none in collection 2 and 4 in collection 3.
     /// </summary>
     public class DatabaseSourceTests
     {
@@ -28,6 +28,7 @@ namespace Iris.BatchJobs.Tests
                     insert.Parameters.AddWithValue("@name", id == 2 ? "Pear, \"green\"" : "Item " + id);
                     insert.ExecuteNonQuery();
                 }
+                new SqliteCommand("insert into items values (31, 'C3', 3), (32, 'C3', 3), (33, 'C3', 3), (34, 'C3', 3)", connection).ExecuteNonQuery();
             }
             TestEnvironment.StartServer("mono", Path.Combine(TestEnvironment.Stubs, "SqlServer/bin/Debug/SqlServerStandIn.exe") + " " + Port + " " + file, Port);
         }
@@ -62,6 +63,19 @@ namespace Iris.BatchJobs.Tests
             Assert.Contains("Imported 10 rows from " + files[0] + ",", log);
             Assert.Contains("Imported 10 rows from " + files[1] + ",", log);
             Assert.Contains("Imported 5 rows from " + files[2] + ",", log);
+        }
+
+        [Fact]
+        public void AnUnsplitCollectionAfterASplitOneImportsOnlyItsOwnRows()
+        {
+            var job = DatabaseJob("1,3", 0, 10);
+
+            var worker = JobRun.Run(job);
+
+            Assert.Equal(JobResult.Success, worker.Result);
+            var log = JobRun.JobLog(job);
+            Assert.Contains("4 records will be processed.\n", log);
+            Assert.Equal(4, log.Split(new[] { "Importing generated file" }, StringSplitOptions.None).Length - 1);
         }
 
         [Theory]

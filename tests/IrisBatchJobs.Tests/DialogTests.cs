@@ -244,5 +244,45 @@ namespace Iris.BatchJobs.Tests
                 Assert.Equal("mono \"" + typeof(dlgScheduleTask).Assembly.Location + "\" " + job.JobName, task[5]);
             }
         }
+
+        [Fact]
+        public void EmailSettingsOpenAgainAfterAModelessShowWasClosed()
+        {
+            dlgEmailSettings.Instance.Show();
+            dlgEmailSettings.Instance.Close();
+
+            dlgEmailSettings.Instance.Show();
+            Assert.True(dlgEmailSettings.Instance.Visible);
+            dlgEmailSettings.Instance.Close();
+        }
+
+        [Fact]
+        public void BatchRunShowsAnErrorThatEndedTheBackgroundWork()
+        {
+            // The work folder lies under a file, so neither the job nor SaveLoggFiles can create it.
+            var blocker = Path.Combine(TestEnvironment.Home, "progress_blocker");
+            File.WriteAllText(blocker, "");
+            var name = "PROGRESS_" + ++_count;
+            BatchJobsSettings.JoblistOptions.JobList.Add(new JobSettings { JobName = name, WorkFolder = Path.Combine(blocker, "work"), Jobtype = JobType.Custom });
+            string log = null;
+            using (var dlg = new dlgJobProgress { TerminateOnClose = false })
+            using (var timer = new Timer { Interval = 300 })
+            {
+                // The end of the run is announced last, by the countdown line.
+                timer.Tick += (s, e) =>
+                {
+                    var text = Field<TextBox>(dlg, "edtLogg").Text;
+                    if (log == null && text.Contains("automatically close")) { log = text; dlg.Close(); }
+                };
+                timer.Start();
+                dlg.ExecuteBatchJobs(new[] { name });
+            }
+
+            Assert.Contains("Unable to access working folder", log);
+            // SaveLoggFiles failed after the job had finished; its error is shown before the countdown.
+            var afterJob = log.Substring(log.LastIndexOf("finished at"));
+            Assert.Contains(blocker, afterJob);
+            Assert.Contains("The window will automatically close in 60 seconds", afterJob);
+        }
     }
 }

@@ -144,6 +144,7 @@ namespace Iris.BatchJobs.Tests
         [Theory]
         [InlineData("{0}/nothere.csv", null, "Datafile could not be located")]
         [InlineData(@"{0}\*.xyz", null, "Datafiles could not be located with the search pattern")]
+        [InlineData(@"{0}/nothere\*.csv", null, "Datafiles could not be located with the search pattern")]
         [InlineData("*.csv", null, "Filename search does not include path information")]
         [InlineData("{0}/data.csv", "{0}/nomap.csv", "Mapping file could not be located")]
         public void MissingFilesGiveNoDataFoundAndAWarningMail(string source, string mapping, string message)
@@ -168,9 +169,8 @@ namespace Iris.BatchJobs.Tests
             job.UseColumnMapping = true;
             job.ColumnMappingFilename = JobRun.Data("map.csv", "Id,Name,Amount\n");
             job.EmailDataOnError = true;
+            // Never run before, so its work folder does not exist yet.
             var later = JobRun.Job(JobType.WebUpload);
-            // As after an earlier run: SaveLoggFiles writes every job's log, also of jobs the failure skipped.
-            Directory.CreateDirectory(later.WorkFolder);
 
             var worker = JobRun.Run(job, later);
 
@@ -181,6 +181,9 @@ namespace Iris.BatchJobs.Tests
             var mail = JobRun.Mails.Single(m => m.Contains("Subject: " + job.JobName + " Failed"));
             Assert.Contains("filename=broken.csv", mail);
             Assert.Contains("Please find failed data file attached.", mail);
+            // The mail has let go of the attached file, and SaveLoggFiles wrote the log of the skipped job too.
+            File.Open(job.DatasourceFilename, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+            Assert.Contains("Mapping file does not contain 2 rows.", JobRun.JobLog(later));
         }
 
         [Fact]
