@@ -22,7 +22,7 @@ if [ -n "$SQLSERVER" ]; then
     server=$!
     sleep 1
 fi
-mono "$root/002_IrisBatchJobs/bin/Debug/IrisBatchJobs.exe" "$@"
+mono "$root/IrisBatchJobs/bin/Debug/IrisBatchJobs.exe" "$@"
 rc=$?
 [ -z "$server" ] || kill $server
 exit $rc
