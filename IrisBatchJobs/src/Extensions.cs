@@ -81,7 +81,7 @@ namespace Iris.BatchJobs
             if (string.IsNullOrEmpty(obj)) return true;
 
             const string strRegex = @"^(?("")(""[^""]+?""@)|(([0-9a-z]((\.(?!\.))|[-!#\$%&'\*\+/=\?\^`\{\}\|~\w])*)(?<=[0-9a-z])@))(?(\[)(\[(\d{1,3}\.){3}\d{1,3}\])|(([0-9a-z][-\w]*[0-9a-z]*\.)+[a-z0-9]{2,17}))$";
-            return System.Text.RegularExpressions.Regex.IsMatch(obj, strRegex, RegexOptions.IgnoreCase);
+            return Regex.IsMatch(obj, strRegex, RegexOptions.IgnoreCase);
 
         }
 
@@ -101,9 +101,9 @@ namespace Iris.BatchJobs
         /// When the job is not in the source, the position stays where it was and the method
         /// returns false.
         /// </summary>
-        public static bool MakeCurrent(this BindingSource bs, JobSettings _scriptDetail)
+        public static bool MakeCurrent(this BindingSource bs, JobSettings _job)
         {
-            int idx = bs.IndexOf(_scriptDetail);
+            int idx = bs.IndexOf(_job);
             if (idx > -1)
             {
                 bs.Position = idx;
@@ -114,7 +114,7 @@ namespace Iris.BatchJobs
 
         public static bool MakeCurrent(this BindingSource bs, string _jobName)
         {
-            JobSettings job = Iris.BatchJobs.BatchJobsSettings.JoblistOptions.JobList[_jobName];
+            JobSettings job = BatchJobsSettings.JoblistOptions.JobList[_jobName];
             return bs.MakeCurrent(job);
         }
 

@@ -33,7 +33,7 @@ namespace Iris.BatchJobs
         /// and the lookup is tried again on the next call.
         /// </summary>
         private static string irisTaskExePath;
-        private const string iristaskexe = "IrisTask.exe";
+        private const string irisTaskExe = "IrisTask.exe";
         
         private static string appManExePath;
         private const string appManExe = "SolrivoAppMan.exe";
@@ -89,7 +89,7 @@ namespace Iris.BatchJobs
         private string AppendToLogg(string text, MessageType msgType)
         {
             if (msgType == MessageType.Info)
-                AppendLineToLogg(string.Format("{0}", DateTime.Now.ToLongTimeString()));
+                AppendLineToLogg(DateTime.Now.ToLongTimeString());
             else
                 AppendLineToLogg(string.Format("{0} : {1}",
                     DateTime.Now.ToLongTimeString(), Enum.GetName(typeof(MessageType), msgType)));
@@ -157,8 +157,6 @@ namespace Iris.BatchJobs
                 {
                     //disable event while setting the colllection ID. CollectionIDList needs the current value as info
                     jinfo.Settings.NotifyPropertyChangedEnabled = false;
-                    // CollectionID is assigned with change notification switched off, because
-                    // listeners of the collection list read the current value during the change.
                     jinfo.Settings.CollectionID = id;
                     jinfo.Settings.NotifyPropertyChangedEnabled = true;
 
@@ -234,7 +232,7 @@ namespace Iris.BatchJobs
                 Directory.CreateDirectory(jn.Settings.WorkFolder);
                 using (var sw = new StreamWriter(jn.LogFileName))
                 {
-                    sw.Write(Logg.ToString());
+                    sw.Write(Logg);
                     sw.Close();
                 }
             }
@@ -708,7 +706,7 @@ namespace Iris.BatchJobs
             var jobverb = "Custom Program";
             try
             {
-                var proc = new ProcessStartInfo();
+                var startInfo = new ProcessStartInfo();
                 if (jobInfo.Settings.Jobtype == JobType.Custom)
                 {
                     if (string.IsNullOrEmpty(jobInfo.Settings.WinExecute))
@@ -719,19 +717,19 @@ namespace Iris.BatchJobs
                     // The command line is split at the first space, so program paths containing
                     // spaces cannot be used here.
                     var splitFileNameAndArguments = jobInfo.Settings.WinExecute.Split(new[] { ' ' }, 2);
-                    proc.FileName = splitFileNameAndArguments[0];
+                    startInfo.FileName = splitFileNameAndArguments[0];
                     if (splitFileNameAndArguments.Length > 1)
-                        proc.Arguments = splitFileNameAndArguments[1];
+                        startInfo.Arguments = splitFileNameAndArguments[1];
                 }
                 else
                 {
-                    BuildWinExecCommand(proc, jobInfo, out jobverb, fileIndex);
+                    BuildWinExecCommand(startInfo, jobInfo, out jobverb, fileIndex);
                 }
 
                 if (waitForExit)
                 {
-                    proc.WindowStyle = ProcessWindowStyle.Hidden;
-                    proc.CreateNoWindow = true;
+                    startInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                    startInfo.CreateNoWindow = true;
                 }
 
                 if (jobInfo.Settings.Jobtype == JobType.DataImport)
@@ -742,7 +740,7 @@ namespace Iris.BatchJobs
                         AppendToLogg("Importing File : " + jobInfo.SourceFileNames[fileIndex]);
                 }
 
-                using var prc = Process.Start(proc);
+                using var prc = Process.Start(startInfo);
                 if (waitForExit)
                 {
                     prc.WaitForExit();
@@ -966,7 +964,7 @@ namespace Iris.BatchJobs
                         {
                             throw new FileNotFoundException("AppPaths information NOT found in registry for IrisBG.exe");
                         }
-                        irisTaskExePath = Path.Combine(Path.GetDirectoryName(installpath), iristaskexe);
+                        irisTaskExePath = Path.Combine(Path.GetDirectoryName(installpath), irisTaskExe);
                     }
                 }
                 catch (Exception ex)

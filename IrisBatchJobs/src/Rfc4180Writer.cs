@@ -24,12 +24,12 @@ namespace Iris.BatchJobs
 					.OfType<DataColumn>()
 					.Select(column => QuoteValue(column.ColumnName));
 
-			    writer.WriteLine(String.Join(",", headerValues.ToArray<string>()));
+			    writer.WriteLine(String.Join(",", headerValues.ToArray()));
 			}
 			for (int i = startRow; i < max; i++)
 			{
 				lineValues = sourceTable.Rows[i].ItemArray.Select(o => QuoteValue(o.ToString()));
-			    writer.WriteLine(String.Join(",", lineValues.ToArray<string>()));
+			    writer.WriteLine(String.Join(",", lineValues.ToArray()));
 			}
 
 			writer.Flush();
