@@ -10,7 +10,7 @@ namespace Iris.BatchJobs
 	/// Typed list over a configuration collection; elements are keyed by their ElementKey.
 	/// </summary>
 	[SuppressMessage("ReSharper", "ArrangeThisQualifier")]
-	public abstract partial class BaseConfigurationElementCollection<TConfigurationElementType> : ConfigurationElementCollection, System.Collections.Generic.IList<TConfigurationElementType>
+	public abstract partial class BaseConfigurationElementCollection<TConfigurationElementType> : ConfigurationElementCollection, IList<TConfigurationElementType>
 		where TConfigurationElementType : ConfigurationElement, IConfigurationElementCollectionElement, new()
 	{
 		public TConfigurationElementType this[string elementKey] => (TConfigurationElementType) this.BaseGet(elementKey);
@@ -22,8 +22,7 @@ namespace Iris.BatchJobs
 			{
 				while (enumerator.MoveNext())
 				{
-					var current = (TConfigurationElementType) enumerator.Current;
-					yield return current;
+					yield return (TConfigurationElementType) enumerator.Current;
 				}
 			}
 			finally
@@ -34,7 +33,7 @@ namespace Iris.BatchJobs
 
 		protected override ConfigurationElement CreateNewElement()
 		{
-			return (ConfigurationElement) new TConfigurationElementType();
+			return new TConfigurationElementType();
 		}
 
 		protected override object GetElementKey(ConfigurationElement element)
@@ -61,8 +60,7 @@ namespace Iris.BatchJobs
 		public void CopyTo(TConfigurationElementType[] array, int arrayIndex)
 		{
 			// Array covariance lets the typed array go to the base copy.
-			ConfigurationElement[] baseArray = array;
-			base.CopyTo(baseArray, arrayIndex);
+			base.CopyTo(array, arrayIndex);
 		}
 
 		public bool Remove(TConfigurationElementType configurationElement)

@@ -5,9 +5,8 @@ namespace Iris.BatchJobs
     public class EncryptSettings : ConfigurationSection
     {
         [ConfigurationProperty("Type")]
-        public string HostName
+        public string Type
         {
-            // This value is stored under the config attribute "Type", not "HostName".
             get { return (string)base["Type"]; }
             set { base["Type"] = value; }
         }

@@ -6,7 +6,7 @@ namespace Iris.BatchJobs
     /// BasicMap collections have no add/remove/clear tags, so each child is written as a
     /// &lt;JobName&gt; element.
     /// </summary>
-    [ConfigurationCollection(typeof(JobSettings), AddItemName = "JobName", CollectionType = ConfigurationElementCollectionType.BasicMap)]
+    [ConfigurationCollection(typeof(JobSettings), AddItemName = CONST_ELEMENT_NAME, CollectionType = ConfigurationElementCollectionType.BasicMap)]
     public class JobSettingsCollection : BaseConfigurationElementCollection<JobSettings>
     {
         private const string CONST_ELEMENT_NAME = "JobName";
