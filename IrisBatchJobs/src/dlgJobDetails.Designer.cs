@@ -48,7 +48,7 @@ namespace Iris.BatchJobs
       this.updSplitOnrecordCount = new System.Windows.Forms.NumericUpDown();
       this.label4 = new System.Windows.Forms.Label();
       this.label1 = new System.Windows.Forms.Label();
-      this.lblMessage = new System.Windows.Forms.Label();
+      this.lblConnectionString = new System.Windows.Forms.Label();
       this.imageList = new System.Windows.Forms.ImageList(this.components);
       this.btnFolder = new System.Windows.Forms.Button();
       this.lblEmailMessage = new System.Windows.Forms.Label();
@@ -64,7 +64,7 @@ namespace Iris.BatchJobs
       this.edtImportParameters = new System.Windows.Forms.TextBox();
       this.lblParameters = new System.Windows.Forms.Label();
       this.cbAutoCommit = new System.Windows.Forms.CheckBox();
-      this.tbcUpload = new System.Windows.Forms.TabPage();
+      this.tpUpload = new System.Windows.Forms.TabPage();
       this.edtUploadParameters = new System.Windows.Forms.TextBox();
       this.lblUploadParams = new System.Windows.Forms.Label();
       this.tpReport = new System.Windows.Forms.TabPage();
@@ -137,7 +137,7 @@ namespace Iris.BatchJobs
       this.tbcJobType.SuspendLayout();
       this.tpDataImport.SuspendLayout();
       ((System.ComponentModel.ISupportInitialize)(this.updRetryRowcount)).BeginInit();
-      this.tbcUpload.SuspendLayout();
+      this.tpUpload.SuspendLayout();
       this.tpReport.SuspendLayout();
       this.tpAppMan.SuspendLayout();
       this.tpCustom.SuspendLayout();
@@ -382,7 +382,7 @@ namespace Iris.BatchJobs
       this.tpDatabase.Controls.Add(this.updSplitOnrecordCount);
       this.tpDatabase.Controls.Add(this.label4);
       this.tpDatabase.Controls.Add(this.label1);
-      this.tpDatabase.Controls.Add(this.lblMessage);
+      this.tpDatabase.Controls.Add(this.lblConnectionString);
       this.tpDatabase.Controls.Add(this.edtDatasourceQuery);
       this.tpDatabase.Controls.Add(this.btnEditConnectionString);
       this.tpDatabase.Controls.Add(this.edtConnectionstring);
@@ -463,14 +463,14 @@ namespace Iris.BatchJobs
       this.label1.TabIndex = 56;
       this.label1.Text = "Provider:";
       // 
-      // lblMessage
+      // lblConnectionString
       // 
-      this.lblMessage.AutoSize = true;
-      this.lblMessage.Location = new System.Drawing.Point(200, 6);
-      this.lblMessage.Name = "lblMessage";
-      this.lblMessage.Size = new System.Drawing.Size(89, 13);
-      this.lblMessage.TabIndex = 55;
-      this.lblMessage.Text = "Connectionstring:";
+      this.lblConnectionString.AutoSize = true;
+      this.lblConnectionString.Location = new System.Drawing.Point(200, 6);
+      this.lblConnectionString.Name = "lblConnectionString";
+      this.lblConnectionString.Size = new System.Drawing.Size(89, 13);
+      this.lblConnectionString.TabIndex = 55;
+      this.lblConnectionString.Text = "Connectionstring:";
       // 
       // imageList
       // 
@@ -546,7 +546,7 @@ namespace Iris.BatchJobs
       // 
       this.tbcJobType.Appearance = System.Windows.Forms.TabAppearance.FlatButtons;
       this.tbcJobType.Controls.Add(this.tpDataImport);
-      this.tbcJobType.Controls.Add(this.tbcUpload);
+      this.tbcJobType.Controls.Add(this.tpUpload);
       this.tbcJobType.Controls.Add(this.tpReport);
       this.tbcJobType.Controls.Add(this.tpAppMan);
       this.tbcJobType.Controls.Add(this.tpCustom);
@@ -630,18 +630,18 @@ namespace Iris.BatchJobs
       this.cbAutoCommit.Text = "Autocommit data to IrisBG";
       this.cbAutoCommit.UseVisualStyleBackColor = true;
       // 
-      // tbcUpload
+      // tpUpload
       // 
-      this.tbcUpload.Controls.Add(this.edtUploadParameters);
-      this.tbcUpload.Controls.Add(this.lblUploadParams);
-      this.tbcUpload.ImageIndex = 1;
-      this.tbcUpload.Location = new System.Drawing.Point(4, 26);
-      this.tbcUpload.Name = "tbcUpload";
-      this.tbcUpload.Padding = new System.Windows.Forms.Padding(3);
-      this.tbcUpload.Size = new System.Drawing.Size(784, 64);
-      this.tbcUpload.TabIndex = 2;
-      this.tbcUpload.Text = "Upload to Web Explorer";
-      this.tbcUpload.UseVisualStyleBackColor = true;
+      this.tpUpload.Controls.Add(this.edtUploadParameters);
+      this.tpUpload.Controls.Add(this.lblUploadParams);
+      this.tpUpload.ImageIndex = 1;
+      this.tpUpload.Location = new System.Drawing.Point(4, 26);
+      this.tpUpload.Name = "tpUpload";
+      this.tpUpload.Padding = new System.Windows.Forms.Padding(3);
+      this.tpUpload.Size = new System.Drawing.Size(784, 64);
+      this.tpUpload.TabIndex = 2;
+      this.tpUpload.Text = "Upload to Web Explorer";
+      this.tpUpload.UseVisualStyleBackColor = true;
       // 
       // edtUploadParameters
       // 
@@ -1365,8 +1365,8 @@ namespace Iris.BatchJobs
       this.tpDataImport.ResumeLayout(false);
       this.tpDataImport.PerformLayout();
       ((System.ComponentModel.ISupportInitialize)(this.updRetryRowcount)).EndInit();
-      this.tbcUpload.ResumeLayout(false);
-      this.tbcUpload.PerformLayout();
+      this.tpUpload.ResumeLayout(false);
+      this.tpUpload.PerformLayout();
       this.tpReport.ResumeLayout(false);
       this.tpReport.PerformLayout();
       this.tpAppMan.ResumeLayout(false);
@@ -1413,7 +1413,7 @@ namespace Iris.BatchJobs
     private System.Windows.Forms.Label label3;
     private System.Windows.Forms.Label label4;
     private System.Windows.Forms.Label label1;
-    private System.Windows.Forms.Label lblMessage;
+    private System.Windows.Forms.Label lblConnectionString;
     private System.Windows.Forms.Button edtDataQueryTest;
     private System.Windows.Forms.TextBox edtEmailTopic;
     private System.Windows.Forms.Label lblEmailTopic;
@@ -1455,7 +1455,7 @@ namespace Iris.BatchJobs
     private System.Windows.Forms.Label lblEmail;
     private System.Windows.Forms.DateTimePicker edtLastExecuted;
     private System.Windows.Forms.Label lblCollectionId;
-    private System.Windows.Forms.TabPage tbcUpload;
+    private System.Windows.Forms.TabPage tpUpload;
     private System.Windows.Forms.TextBox edtUploadParameters;
     private System.Windows.Forms.Label lblUploadParams;
     private System.Windows.Forms.ContextMenuStrip mnuContextMain;

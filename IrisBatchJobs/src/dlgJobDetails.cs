@@ -135,7 +135,7 @@ namespace Iris.BatchJobs
       {
         // Tab 0 is "None". Because this tab control is bound with OnPropertyChanged, this also
         // sets the job's DataSourceValue to 0.
-        tbcDataSource.SelectedIndex = 0;
+        tbcDataSource.SelectedIndex = (int)DataSourceType.None;
       }
     }
     //===============================================================================
