@@ -350,12 +350,7 @@ namespace UDL
                     {
                         if (instField.FieldType.IsSubclassOf(typeof(DbProviderFactory)))
                         {
-                            object obj = instField.GetValue(null);
-                            if (obj != null)
-                            {
-                                return obj as DbProviderFactory;
-
-                            }
+                            return instField.GetValue(null) as DbProviderFactory;
 
                         }
                     }
@@ -733,8 +728,8 @@ namespace UDL
                         // A display name or property name wins over an alias; aliases are only
                         // consulted when neither matches, and an unknown key that is also not an
                         // alias is silently ignored.
-                        PropertyDescriptor PropDesc = FindProperty(curName);
-                        if (PropDesc == null)
+                        PropertyDescriptor propDesc = FindProperty(curName);
+                        if (propDesc == null)
                         {
                             // Check if it is an Alias
                             if (aliases.ContainsKey(curName))
@@ -777,11 +772,7 @@ namespace UDL
             PropertyDescriptor propDesc = FindProperty(propName);
             if (propDesc != null)
             {
-                object retValue = propDesc.GetValue(this);
-                if (retValue != null)
-                {
-                    return retValue;
-                }
+                return propDesc.GetValue(this);
             }
 
             return null;
